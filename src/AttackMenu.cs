@@ -109,6 +109,11 @@ public class AttackMenu : FightMenu {
 
 	public void StopCursor()
 	{
+		if (m_SpawnedAttack != null || IsOver)
+		{
+			return;
+		}
+
 		float position = m_SpawnedCursor.localPosition.x;
 		// The attack object spawns 0.6 units above the target.
 		Attack skt = Instantiate(m_AttackTemplate, m_Target.transform.position + Vector3.up * 0.6f, Quaternion.identity);

@@ -76,9 +76,8 @@ public class DialogBox : MonoBehaviour {
 	{
 		// Throws if it is called with no lines or after the last line.
 		string currentReplicString = m_Replics[m_CurrentReplic];
-		// The final character counts as already shown here, so a press at that point moves to the
-		// next line.
-		if (m_CurrentReplicChar < currentReplicString.Length - 1)
+		// While a character is still to be typed, a press completes the line.
+		if (m_CurrentReplicChar < currentReplicString.Length)
 		{
 			m_CurrentReplicChar = currentReplicString.Length;
 			m_DisplayedText = currentReplicString;

@@ -103,6 +103,8 @@ public class Enemy : MonoBehaviour
     public void TakeDamage(int m_Damages)
     {
         m_HP -= m_Damages;
+        m_BlinkTimer = 0.1f;
+        m_FullBlinkingTimer = m_BlinkingDuration;
         UIManager.SpawnVolatileText(m_Damages.ToString(), transform.position);
         if (m_HP <= 0)
         {

@@ -143,8 +143,8 @@ public class FightMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Wraps the index in both directions, so going left from 0 selects the last option; an empty
-	/// or null list does nothing.
+	/// Wraps the index in both directions, so going left from 0 selects the last option, and leaves
+	/// only that option red; an empty or null list does nothing.
 	/// </summary>
 	private void ApplyMove()
 	{
@@ -161,6 +161,10 @@ public class FightMenu : MonoBehaviour {
 					m_CurrentMenuOption = 0;
 				}
 
+				for (int i = 0; i < m_OptionsObjects.Count; i++)
+				{
+					m_OptionsObjects[i].ResetColor();
+				}
 				m_OptionsObjects[m_CurrentMenuOption].SetColorSelected();
 			}
 		}

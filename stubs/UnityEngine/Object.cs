@@ -88,7 +88,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in type.GetFields(k_Fields))
                 {
-                    if (!field.IsNotSerialized)
+                    if (!field.IsDefined(typeof(NonSerializedAttribute)))
                     {
                         field.SetValue(_to, CopyValue(field.GetValue(_from), _copies));
                     }

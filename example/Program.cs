@@ -59,19 +59,34 @@ public static class Program
 		{
 			string facing = _scene.Walker.transform.localScale.x < 0 ? "left" : "right";
 			screen.AppendLine($"walker {_scene.Walker.transform.position} facing {facing}");
+			foreach (Transform child in Children(_scene.Exploration).Where(_child => _child.GetComponent<EncounterCollider>() != null))
+			{
+				screen.AppendLine($"encounter at {child.position}");
+			}
 			return screen.ToString();
 		}
 
-		Fight fight = FightManager.GetCurrentFight();
-		if (fight?.m_Player != null && fight.m_Player.gameObject.activeSelf)
+		if (_scene.HPBar.gameObject.activeSelf)
 		{
-			screen.AppendLine($"avatar {fight.m_Player.transform.position}  HP bar {_scene.HPBar.value} / {_scene.HPBar.maxValue}");
+			screen.AppendLine($"HP bar {_scene.HPBar.value} / {_scene.HPBar.maxValue}");
 		}
-		for (int i = 0; i < fight?.GetEnemiesCount(); i++)
+		Fight fight = FightManager.GetCurrentFight();
+		if (fight == null)
+		{
+			return screen.ToString();
+		}
+		IEnumerable<string> borders = fight.m_FightBorders.Select(_border => $"{_border.transform.position} {_border.transform.localScale.x:0.00} x {_border.transform.localScale.y:0.00}");
+		screen.AppendLine("borders " + string.Join("  ", borders));
+		Transform avatar = fight.m_Player?.transform;
+		if (avatar != null && avatar.gameObject.activeSelf)
+		{
+			screen.AppendLine($"avatar {avatar.position} scale {avatar.localScale.x:0.00}{Blinking(avatar)}");
+		}
+		for (int i = 0; i < fight.GetEnemiesCount(); i++)
 		{
 			Enemy enemy = fight.GetEnemy(i);
-			string hidden = enemy.GetComponent<SpriteRenderer>().enabled ? "" : " (blinking)";
-			screen.AppendLine($"enemy {enemy.DisplayName} {enemy.HP} / {enemy.MaxHP} at {enemy.transform.position}{hidden}");
+			string entering = enemy.m_IsEnteringTheFight ? " (entering)" : "";
+			screen.AppendLine($"enemy {enemy.DisplayName} {enemy.HP} / {enemy.MaxHP} at {enemy.transform.position}{entering}{Blinking(enemy.transform)}");
 		}
 		List<string> shots = new List<string>();
 		foreach (Transform child in Children(_scene.FightEnv))
@@ -113,6 +128,11 @@ public static class Program
 			}
 		}
 		return screen.ToString();
+	}
+
+	static string Blinking(Transform _object)
+	{
+		return _object.GetComponent<SpriteRenderer>().enabled ? "" : " (blinking)";
 	}
 
 	static IEnumerable<Transform> Children(GameObject _parent)

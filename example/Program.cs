@@ -25,7 +25,7 @@ public static class Program
 			{
 				Console.Write(Play(scene, line));
 			}
-			catch (ArgumentException)
+			catch (Exception _exception) when (_exception is ArgumentException || _exception is FormatException)
 			{
 				Console.WriteLine("A line is KEYS [FRAMES]: keys Z Q S D Space Escape joined by +, or - for none.");
 			}

@@ -50,7 +50,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Moves its transform by its velocity each frame.
+    /// Moves its transform by its velocity each frame, up to where its solid box would start to overlap
+    /// another solid box.
     /// </summary>
     public class Rigidbody2D : Component
     {
@@ -72,18 +73,19 @@ namespace UnityEngine
         internal bool Overlaps(BoxCollider2D _other)
         {
             Vector3 distance = transform.position - _other.transform.position;
-            return Math.Abs(distance.x) * 2 < HalfSizes().x + _other.HalfSizes().x
-                && Math.Abs(distance.y) * 2 < HalfSizes().y + _other.HalfSizes().y;
+            return Math.Abs(distance.x) * 2 < Sizes().x + _other.Sizes().x
+                && Math.Abs(distance.y) * 2 < Sizes().y + _other.Sizes().y;
         }
 
-        Vector2 HalfSizes()
+        internal Vector3 Sizes()
         {
-            return new Vector2(Math.Abs(size.x * transform.localScale.x), Math.Abs(size.y * transform.localScale.y));
+            return new Vector3(Math.Abs(size.x * transform.localScale.x), Math.Abs(size.y * transform.localScale.y));
         }
     }
 
     /// <summary>
-    /// Moves the bodies, then sends OnTriggerEnter2D when two boxes, one a trigger, start to overlap.
+    /// Moves the bodies, each axis on its own so that they slide along solid boxes, then sends
+    /// OnTriggerEnter2D when two boxes, one a trigger, start to overlap.
     /// </summary>
     static class Physics2D
     {
@@ -95,7 +97,8 @@ namespace UnityEngine
             {
                 if (body.gameObject.activeInHierarchy && !body.gameObject.m_IsDestroyed)
                 {
-                    body.transform.position += new Vector3(body.velocity.x, body.velocity.y) * _deltaTime;
+                    Move(body, new Vector3(body.velocity.x * _deltaTime, 0));
+                    Move(body, new Vector3(0, body.velocity.y * _deltaTime));
                 }
             }
 
@@ -117,6 +120,35 @@ namespace UnityEngine
                 }
             }
             s_Touching = touching;
+        }
+
+        /// <summary>
+        /// Moves the body along one axis, stopping its solid box at the nearest solid box that it
+        /// would start to overlap; boxes that it overlaps already don't hold it back.
+        /// </summary>
+        static void Move(Rigidbody2D _body, Vector3 _move)
+        {
+            BoxCollider2D box = _body.GetComponent<BoxCollider2D>();
+            Vector3 start = _body.transform.position;
+            BoxCollider2D[] solids = box == null || box.isTrigger || !box.isRunning ? new BoxCollider2D[0]
+                : Array.FindAll(Host.Live<BoxCollider2D>(), _other => _other != box && _other.isRunning && !_other.isTrigger && !box.Overlaps(_other));
+            _body.transform.position = start + _move;
+            foreach (BoxCollider2D other in solids)
+            {
+                if (box.Overlaps(other))
+                {
+                    // A hair apart, so that rounding leaves the boxes touching but not overlapping.
+                    Vector3 reach = (box.Sizes() + other.Sizes()) * 0.5f + new Vector3(1e-4f, 1e-4f);
+                    Vector3 contact = new Vector3(
+                        _move.x == 0 ? start.x : other.transform.position.x - Math.Sign(_move.x) * reach.x,
+                        _move.y == 0 ? start.y : other.transform.position.y - Math.Sign(_move.y) * reach.y,
+                        start.z);
+                    if ((contact - start).magnitude < (_body.transform.position - start).magnitude)
+                    {
+                        _body.transform.position = contact;
+                    }
+                }
+            }
         }
 
         static void Enter(Collider2D _collider, Collider2D _other)

@@ -166,6 +166,17 @@ public class FightTests : GameTest
 	}
 
 	[Fact]
+	public void TheArenaBordersHoldTheAvatarPulledIntoTheirCorner()
+	{
+		OpenFightMenu();
+		Play("D", "Space", "Z+D 300");
+
+		Vector3 avatar = CurrentFight.m_Player.transform.position;
+		Assert.InRange(avatar.x, 1.7f, 1.78f);
+		Assert.InRange(avatar.y, 1.2f, 1.28f);
+	}
+
+	[Fact]
 	public void SkipStartsTheEnemyTurnAndFleeEndsTheFight()
 	{
 		OpenFightMenu();

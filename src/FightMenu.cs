@@ -126,7 +126,7 @@ public class FightMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The old highlight is cleared before the index moves, otherwise two options would stay red.
+	/// The old highlight is cleared before the index moves; ApplyMove then marks only the new one.
 	/// </summary>
 	public virtual void NavigateRight()
 	{

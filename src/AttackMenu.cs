@@ -116,7 +116,7 @@ public class AttackMenu : FightMenu {
 
 		float position = m_SpawnedCursor.localPosition.x;
 		// The attack object spawns 0.6 units above the target.
-		Attack skt = Instantiate(m_AttackTemplate, m_Target.transform.position + Vector3.up * 0.6f, Quaternion.identity);
+		Attack attack = Instantiate(m_AttackTemplate, m_Target.transform.position + Vector3.up * 0.6f, Quaternion.identity);
 
 		int damage = 5;
 
@@ -137,7 +137,7 @@ public class AttackMenu : FightMenu {
 			damage = 8;
 		}
 
-		skt.DealDamage(damage, m_Target);
-		m_SpawnedAttack = skt;
+		attack.DealDamage(damage, m_Target);
+		m_SpawnedAttack = attack;
 	}
 }

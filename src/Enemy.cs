@@ -100,12 +100,12 @@ public class Enemy : MonoBehaviour
     /// The damage is subtracted with no lower clamp, so HP can go below zero. The popup text shows
     /// the damage dealt, not the HP left.
     /// </summary>
-    public void TakeDamage(int m_Damages)
+    public void TakeDamage(int _damages)
     {
-        m_HP -= m_Damages;
+        m_HP -= _damages;
         m_BlinkTimer = 0.1f;
         m_FullBlinkingTimer = m_BlinkingDuration;
-        UIManager.SpawnVolatileText(m_Damages.ToString(), transform.position);
+        UIManager.SpawnVolatileText(_damages.ToString(), transform.position);
         if (m_HP <= 0)
         {
             Destroy(gameObject);

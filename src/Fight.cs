@@ -18,7 +18,7 @@ public class Fight
     public bool m_IsPlayerTurn = true;
     int m_CurrentStepIndex;
     int m_CurrentLoopStep;
-    List<FightStep> m_StratSteps;
+    List<FightStep> m_StartSteps;
     List<FightStep> m_LoopSteps;
     List<FightStep> m_EndSteps;
     List<FightStep> m_CurrentSteps;
@@ -28,25 +28,25 @@ public class Fight
     {
         Origin = _origin;
         Area = _area;
-        m_StratSteps = new List<FightStep>();
+        m_StartSteps = new List<FightStep>();
         m_LoopSteps = new List<FightStep>();
         m_FightBorders = new List<BoxCollider2D>();
         m_Enemies = new List<Enemy>();
 
         //Initialisation des steps 
         SpawnFightArea_FightStep spawnFightAreaStep_1 = new SpawnFightArea_FightStep(this);
-        m_StratSteps.Add(spawnFightAreaStep_1);
+        m_StartSteps.Add(spawnFightAreaStep_1);
 
         SpawnPlayerFightAvatar_FightStep spawnPlayerFightAvatarStep_1 = new SpawnPlayerFightAvatar_FightStep(this);
-        m_StratSteps.Add(spawnPlayerFightAvatarStep_1);
+        m_StartSteps.Add(spawnPlayerFightAvatarStep_1);
 
         SpawnEnemyAvatar_FightStep spawnEnemyAvatar_FightStep_1 = new SpawnEnemyAvatar_FightStep(this);
-        m_StratSteps.Add(spawnEnemyAvatar_FightStep_1);
+        m_StartSteps.Add(spawnEnemyAvatar_FightStep_1);
 
         DialogBox_FightStep dialogBoxStep_1 = new DialogBox_FightStep(this);
         dialogBoxStep_1.AddReplic("A wild Pooyo appeared and wants to FIGHT !!");
         dialogBoxStep_1.AddReplic(" \"POYOOOOO !!\"");
-        m_StratSteps.Add(dialogBoxStep_1);
+        m_StartSteps.Add(dialogBoxStep_1);
 
         LetPlayerAct_FightStep letPlayerActFightStep_1 = new LetPlayerAct_FightStep(this);
         m_LoopSteps.Add(letPlayerActFightStep_1);
@@ -54,7 +54,7 @@ public class Fight
         LetEnemyAct_FightStep letEnemyActFightStep_1 = new LetEnemyAct_FightStep(this);
         m_LoopSteps.Add(letEnemyActFightStep_1);
 
-        m_CurrentSteps = m_StratSteps;
+        m_CurrentSteps = m_StartSteps;
     }
 
     public void Update(float _deltaTime)
@@ -83,7 +83,7 @@ public class Fight
                     m_CurrentStepIndex = 0;
                     // Only the start list hands over to the loop list. The loop list then restarts
                     // itself forever.
-                    if (m_CurrentSteps == m_StratSteps)
+                    if (m_CurrentSteps == m_StartSteps)
                         m_CurrentSteps = m_LoopSteps;
                 }
                 else

@@ -119,12 +119,12 @@ public class UIManager : MonoBehaviour {
 		floatingText.m_Text.rectTransform.position = ScreenPos;
 	}
 
-	public static void LaunchDialogBox(List<string> m_Replics)
+	public static void LaunchDialogBox(List<string> _replics)
 	{
 		if (Instance.m_DialogBox != null)
 		{
 			Instance.m_DialogBox.gameObject.SetActive(true);
-			Instance.m_DialogBox.InitReplics(m_Replics);
+			Instance.m_DialogBox.InitReplics(_replics);
 			// Only the dialogue controller stays active, so movement and menus stop while text is
 			// shown.
 			ControllerManager.EnableControllers(false, false,  false, false, true);

@@ -35,8 +35,7 @@ public class ControllerManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		float deltaTime = Time.deltaTime;
-		UpdateControllers(deltaTime);
+		UpdateControllers(Time.deltaTime);
 	}
 
 	/// <summary>

@@ -34,25 +34,20 @@ public class Fight
         m_Enemies = new List<Enemy>();
 
         //Initialisation des steps 
-        SpawnFightArea_FightStep spawnFightAreaStep_1 = new SpawnFightArea_FightStep(this);
-        m_StartSteps.Add(spawnFightAreaStep_1);
+        m_StartSteps.Add(new SpawnFightArea_FightStep(this));
 
-        SpawnPlayerFightAvatar_FightStep spawnPlayerFightAvatarStep_1 = new SpawnPlayerFightAvatar_FightStep(this);
-        m_StartSteps.Add(spawnPlayerFightAvatarStep_1);
+        m_StartSteps.Add(new SpawnPlayerFightAvatar_FightStep(this));
 
-        SpawnEnemyAvatar_FightStep spawnEnemyAvatar_FightStep_1 = new SpawnEnemyAvatar_FightStep(this);
-        m_StartSteps.Add(spawnEnemyAvatar_FightStep_1);
+        m_StartSteps.Add(new SpawnEnemyAvatar_FightStep(this));
 
-        DialogBox_FightStep dialogBoxStep_1 = new DialogBox_FightStep(this);
-        dialogBoxStep_1.AddReplic("A wild Pooyo appeared and wants to FIGHT !!");
-        dialogBoxStep_1.AddReplic(" \"POYOOOOO !!\"");
-        m_StartSteps.Add(dialogBoxStep_1);
+        DialogBox_FightStep dialogBoxStep = new DialogBox_FightStep(this);
+        dialogBoxStep.AddReplic("A wild Pooyo appeared and wants to FIGHT !!");
+        dialogBoxStep.AddReplic(" \"POYOOOOO !!\"");
+        m_StartSteps.Add(dialogBoxStep);
 
-        LetPlayerAct_FightStep letPlayerActFightStep_1 = new LetPlayerAct_FightStep(this);
-        m_LoopSteps.Add(letPlayerActFightStep_1);
+        m_LoopSteps.Add(new LetPlayerAct_FightStep(this));
 
-        LetEnemyAct_FightStep letEnemyActFightStep_1 = new LetEnemyAct_FightStep(this);
-        m_LoopSteps.Add(letEnemyActFightStep_1);
+        m_LoopSteps.Add(new LetEnemyAct_FightStep(this));
 
         m_CurrentSteps = m_StartSteps;
     }

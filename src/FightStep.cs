@@ -169,10 +169,8 @@ public class SpawnFightArea_FightStep : FightStep
     protected override void OnStartStep()
     {
         m_DeploymentRatio = 0.1f;
-        Vector2 area = m_OwnerFight.Area;
         FightInfo fightSettings = m_OwnerFight.m_FightSettings;
         FightManager fightManager = m_OwnerFight.m_Manager;
-        float width = fightSettings.m_BorderWidth;
         for (int i = 0; i < 4; i++)
         {
             BoxCollider2D newBorder = GameObject.Instantiate(fightSettings.m_AreaBorderTemplate, fightManager.m_FightEnvObject.transform);
@@ -281,10 +279,8 @@ public class SpawnPlayerFightAvatar_FightStep : FightStep
     {
         Debug.Log("Player Spawn Launch ");
         m_DeploymentRatio = 0.1f;
-        Vector2 area = m_OwnerFight.Area;
         FightInfo fightSettings = m_OwnerFight.m_FightSettings;
         FightManager fightManager = m_OwnerFight.m_Manager;
-        float width = fightSettings.m_BorderWidth;
         PlayerFightAvatar player = GameObject.Instantiate(fightSettings.m_PlayerTemplate, fightManager.m_FightEnvObject.transform);
         m_OwnerFight.m_Player = player;
         // The prefab's scale is saved so the avatar can grow back to it from zero.

@@ -23,8 +23,8 @@ public class HPBAR : MonoBehaviour {
 		{
 			// Setting value before maxValue means that if HP rises past the old max, the slider
 			// clamps it for one frame.
-			m_HPBAR.value = (float)m_Playeravatar.HP;
-			m_HPBAR.maxValue = (float)m_Playeravatar.MaxHP;
+			m_HPBAR.value = m_Playeravatar.HP;
+			m_HPBAR.maxValue = m_Playeravatar.MaxHP;
 
 		}
 

@@ -41,7 +41,7 @@ public class PoyoStar : Projectile {
 	public override void OnUpdateMove(float _deltaTime)
 	{
 		Vector3 deltaPos = m_TargetPos - transform.position;
-		m_ShootDirection = deltaPos.normalized;;
+		m_ShootDirection = deltaPos.normalized;
 		// Within one frame's step of the target it snaps there, which stops any overshoot and
 		// jitter.
 		if (deltaPos.magnitude > m_MoveSpeed * Time.deltaTime)

@@ -38,11 +38,10 @@ public class Projectile : MonoBehaviour
         transform.position += m_ShootDirection * _deltaTime * m_MoveSpeed;
         // The test uses the full Area on each side of the world origin, not half of it, so the
         // allowed box is twice the size of the arena.
-        bool currentState = transform.position.x < m_CurrentFight.Area.x
+        m_IsInFightArea = transform.position.x < m_CurrentFight.Area.x
             && transform.position.x > -m_CurrentFight.Area.x
             && transform.position.y < m_CurrentFight.Area.y
             && transform.position.y > -m_CurrentFight.Area.y;
-        m_IsInFightArea = currentState;
     }
 
     public void GetDestroyed()
